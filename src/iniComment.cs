@@ -24,9 +24,9 @@ namespace LANNOTRA
 		private void btnSaveAs_Click(object sender, EventArgs e)
 		{
 			string str = txtComment.Text;
-			// Splitting on '\n' alone leaves a trailing '\r' on every line but the last. Split
-			// always returns at least one element, so an empty box still adds one empty line.
-			string[] strArray = str.Split('\n');
+			// Lines are handed on without their '\r'. Split always returns at least one element,
+			// so an empty box still adds one empty line.
+			string[] strArray = str.Replace("\r", "").Split('\n');
 			int i;
 
 			if (strArray.Length > 0)
@@ -351,7 +351,7 @@ namespace LANNOTRA
 					{
 						// For example, "C:\Cfg\R0_7.ini" gives configFile "R0_7.ini" and GetPath
 						// "C:\Cfg\", keeping the trailing backslash.
-						String[] splitStr = saveDlg.FileName.Split('\\');
+						String[] splitStr = saveDlg.FileName.Split('\\', '/');
 						configFile = splitStr[splitStr.Length - 1];
 						GetPath = string.Empty;
 						for (int i = 0; i < (splitStr.Length - 1); i++)
@@ -382,7 +382,7 @@ namespace LANNOTRA
 						(LANNOTRA.OffLineIO.AutoConfigCmd[gIO.slotLocate].Count > 0)
 					   )
 					{
-						String[] splitStr = saveDlg.FileName.Split('\\');
+						String[] splitStr = saveDlg.FileName.Split('\\', '/');
 						configFile = splitStr[splitStr.Length - 1];
 						GetPath = string.Empty;
 						for (int i = 0; i < (splitStr.Length - 1); i++)
