@@ -390,7 +390,7 @@ namespace LANNOTRA
 							GetPath = GetPath + splitStr[i] + "\\";
 						}//}}for (int i = 0; i < (splitStr.Length-1); i++)
 
-						Document.autoConfigPath = GetPath + "\\";
+						Document.autoConfigPath = GetPath;
 						start = Microsoft.Win32.Registry.CurrentUser;
 						programName = start.CreateSubKey(keyPathString);
                         programName.SetValue("AutoConfig", Document.autoConfigPath);
