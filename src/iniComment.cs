@@ -324,6 +324,7 @@ namespace LANNOTRA
 				{
 					SaveAs();
 				}
+				inBox.Dispose();
 			}
 		}
 
