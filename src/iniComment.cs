@@ -402,9 +402,10 @@ namespace LANNOTRA
 			}//}}try
 			catch (Exception ex)
 			{
-				// Any failure, including the dialog or the registry write, only goes to the
-				// console. The user sees no message.
+				// Any failure, including the dialog or the registry write, goes to the console
+				// and is shown to the user.
 				Console.WriteLine("Save Config File as " + configFile + " Failed  " + ex);
+				MessageBox.Show(ex.Message, "Save Config File as " + configFile + " Failed");
 			}
 
 		}
