@@ -166,7 +166,6 @@ namespace LANNOTRA
         private static String[] ConfigStatusStr = new String[512];
         private static String[] CmdStatusStr = new String[6];
 
-        String pathString;
 		private Microsoft.Win32.RegistryKey programName;
 		private Microsoft.Win32.RegistryKey start;
 
@@ -331,7 +330,6 @@ namespace LANNOTRA
 		private void SaveAs()
 		{
 			String result = string.Empty;
-			String defPath = String.Empty;
 			String GetPath = string.Empty;
 			try
 			{
@@ -339,7 +337,6 @@ namespace LANNOTRA
 				this.saveDlg.Filter = "INI ini files|*.ini";
 				if (gIO.isRemote == true)
 				{
-					defPath = Document.remoteConfigPath;
 					result = "R0_" + gIO.module.ID + ".ini";
 					saveDlg.InitialDirectory = Document.remoteConfigPath;
 					saveDlg.FileName = "R0_" + gIO.module.ID + ".ini";
@@ -372,7 +369,6 @@ namespace LANNOTRA
 				}//}}if (gIO.isRemote == true)
 				else if (gIO.slotLocate >= 0)
 				{
-					defPath = Document.autoConfigPath;
 					result = "S" + gIO.slotLocate.ToString() + "_" + gIO.module.ID + ".ini";
 					saveDlg.InitialDirectory = Document.autoConfigPath;
 					saveDlg.FileName = result;
