@@ -23,15 +23,13 @@ namespace LANNOTRA
 
 		private void btnSaveAs_Click(object sender, EventArgs e)
 		{
-			string str = txtComment.Text;
 			// Lines are handed on without their '\r'. Split always returns at least one element,
 			// so an empty box still adds one empty line.
-			string[] strArray = str.Replace("\r", "").Split('\n');
-			int i;
+			string[] strArray = txtComment.Text.Replace("\r", "").Split('\n');
 
 			if (strArray.Length > 0)
 			{
-				for (i = 0; i < strArray.Length; i++)
+				for (int i = 0; i < strArray.Length; i++)
 				{
 					LANNOTRA.OffLineIO.INIComment.Add(strArray[i]);
 				}//}}for (i = 0; i < strArray.Length; i++)
@@ -61,8 +59,7 @@ namespace LANNOTRA
 			}//}}if(LANNOTRA.OffLineIO.useDefaultINI==true)
 			else
 			{
-				List<String> CommentTemp = new List<String>();
-				CommentTemp = LANNOTRA.OffLineIO.LoadRemoteComment(Document.remoteConfigPath, LANNOTRA.OffLineIO.oldFile);
+				List<String> CommentTemp = LANNOTRA.OffLineIO.LoadRemoteComment(Document.remoteConfigPath, LANNOTRA.OffLineIO.oldFile);
 				if (CommentTemp.Count > 0)
 				{
 					foreach (String str in CommentTemp)
@@ -300,8 +297,7 @@ namespace LANNOTRA
 				}//}}if(LANNOTRA.OffLineIO.useDefaultINI==true)
 				else
 				{
-					List<String> CommentTemp = new List<String>();
-					CommentTemp = LANNOTRA.OffLineIO.LoadRemoteComment(Document.remoteConfigPath, configFile);
+					List<String> CommentTemp = LANNOTRA.OffLineIO.LoadRemoteComment(Document.remoteConfigPath, configFile);
 					if (CommentTemp.Count > 0)
 					{
 						foreach (String str in CommentTemp)
