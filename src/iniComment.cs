@@ -326,7 +326,7 @@ namespace LANNOTRA
 		private void SaveAs()
 		{
 			String result = string.Empty;
-			String GetPath = string.Empty;
+			String folder = string.Empty;
 			try
 			{
 				this.saveDlg = new System.Windows.Forms.SaveFileDialog();
@@ -336,31 +336,31 @@ namespace LANNOTRA
 					result = "R0_" + gIO.module.ID + ".ini";
 					saveDlg.InitialDirectory = Document.remoteConfigPath;
 					saveDlg.FileName = "R0_" + gIO.module.ID + ".ini";
-					GetPath = Document.remoteConfigPath;
+					folder = Document.remoteConfigPath;
 					// A file is written and the folder is remembered only if the user confirms and
 					// there are commands to save. Otherwise nothing changes.
 					if ((saveDlg.ShowDialog() == DialogResult.OK) &&
 						(LANNOTRA.OffLineIO.AutoConfigCmd[0].Count > 0)
 					   )
 					{
-						// For example, "C:\Cfg\R0_7.ini" gives configFile "R0_7.ini" and GetPath
+						// For example, "C:\Cfg\R0_7.ini" gives configFile "R0_7.ini" and folder
 						// "C:\Cfg\", keeping the trailing backslash.
 						String[] splitStr = saveDlg.FileName.Split('\\', '/');
 						configFile = splitStr[splitStr.Length - 1];
-						GetPath = string.Empty;
+						folder = string.Empty;
 						for (int i = 0; i < (splitStr.Length - 1); i++)
 						{
-							GetPath = GetPath + splitStr[i] + "\\";
+							folder = folder + splitStr[i] + "\\";
 						}//}}for (int i = 0; i < (splitStr.Length-1); i++)
 
-						Document.remoteConfigPath = GetPath;
+						Document.remoteConfigPath = folder;
 						start = Microsoft.Win32.Registry.CurrentUser;
 						// CreateSubKey opens the key under HKEY_CURRENT_USER, creating it if it is
 						// missing.
 						programName = start.CreateSubKey(keyPathString);
 						programName.SetValue("Remote", Document.remoteConfigPath);
 						programName.Close();
-						LANNOTRA.OffLineIO.SaveSlotConfig(gIO, GetPath, configFile);
+						LANNOTRA.OffLineIO.SaveSlotConfig(gIO, folder, configFile);
 					}//}}if (saveDlg.ShowDialog() == DialogResult.OK)
 				}//}}if (gIO.isRemote == true)
 				else if (gIO.slotLocate >= 0)
@@ -368,7 +368,7 @@ namespace LANNOTRA
 					result = "S" + gIO.slotLocate.ToString() + "_" + gIO.module.ID + ".ini";
 					saveDlg.InitialDirectory = Document.autoConfigPath;
 					saveDlg.FileName = result;
-					GetPath = Document.autoConfigPath;
+					folder = Document.autoConfigPath;
 					// The slot branch checks that slot's own command list, while the remote branch
 					// always checks list 0.
 					if ((saveDlg.ShowDialog() == DialogResult.OK) &&
@@ -377,13 +377,13 @@ namespace LANNOTRA
 					{
 						String[] splitStr = saveDlg.FileName.Split('\\', '/');
 						configFile = splitStr[splitStr.Length - 1];
-						GetPath = string.Empty;
+						folder = string.Empty;
 						for (int i = 0; i < (splitStr.Length - 1); i++)
 						{
-							GetPath = GetPath + splitStr[i] + "\\";
+							folder = folder + splitStr[i] + "\\";
 						}//}}for (int i = 0; i < (splitStr.Length-1); i++)
 
-						Document.autoConfigPath = GetPath;
+						Document.autoConfigPath = folder;
 						start = Microsoft.Win32.Registry.CurrentUser;
 						programName = start.CreateSubKey(keyPathString);
                         programName.SetValue("AutoConfig", Document.autoConfigPath);
